@@ -134,8 +134,7 @@ class Program
             }
             Console.WriteLine($"{winner.Name} побеждает! {loser.Name} теряет {winner.Level} HP.");
             // For example, level 9 against level 5 costs the loser 9 HP.
-            int damage = winner.Level;
-            loser.TakeDamage(damage);
+            loser.TakeDamage(winner.Level);
 
             Console.WriteLine($"Победитель: {winner.Name}, Осталось HP: {winner.HP}");
             Console.WriteLine($"Проигравший ({loser.Name}) Осталось HP: {loser.HP}");
